@@ -1,0 +1,4 @@
+public static class Challenges
+{
+	public static void Build() { }
+}

@@ -1,0 +1,52 @@
+using UnityEngine;
+using static SceneKit;
+
+/// <summary>Level 1: bad coins to the left of the player's start, good coins to its right, balls up
+/// above the right half, the Cylinder above the middle.</summary>
+public static class Level1
+{
+	public static void Build()
+	{
+		Stage();
+		var player = Player(0);
+		var ui = UI(player);
+		var dim = player.AddComponent<Dim_ControllerScript>();
+		Arm(dim, player);
+		dim.countText = Text("countText");
+		dim.countText1 = Text("countText1");
+		dim.countText2 = Text("countText2", parent: Engine.Find("NewHighScorePanel"));
+		Obj("TouchInput", 0, 0).AddComponent<TouchInput_Script>();
+
+		Coin<CoinP_Script>("Coin", 1.5f);
+		Coin<CoinP2_Script>("CoinP2", 2.5f);
+		Coin<CoinP3_Script>("CoinP3", 3.5f);
+		Coin<CoinP4_Script>("CoinP4", 4.5f);
+		Coin<CoinP5_Script>("CoinP5", 5.5f);
+		Coin<CoinP6_Script>("CoinP6", 6.5f);
+		Coin<CoinN1_Script>("CoinN1", -1.5f);
+		Coin<CoinN2_Script>("CoinN2", -2.5f);
+		Coin<CoinN3_Script>("CoinN3", -3.5f);
+		Timed<Star>("Star", "ShowOnTime", -5);
+		Timed<Power_Script>("Power", "Power", -6.5f);
+		Coin<PowerLimit>("PowerLimit", 0, 4.5f);
+
+		Obj("Ball1", 4, -1, "Ball").Circle(0.5f).AddComponent<BallMoving_Script>();
+		Obj("Ball2", 5.5f, -1, "Ball").Circle(0.5f).AddComponent<Ball2Moving_Script>();
+		var ball3 = Obj("Ball3", 7, -1, "Ball").Circle(0.5f);
+		ball3.AddComponent<Ball_Controller_Script>().Ball = ball3;
+		var ball4 = Obj("Ball4", -4.5f, -1, "Ball").Circle(0.5f);
+		ball4.AddComponent<Ball2_Controller_Script>().Ball = ball4;
+
+		Solid("Platform1", -5, 0, 1.5f, 0.3f).AddComponent<Platform1_Script>();
+		Solid("Platform3", -1, 0.5f, 1.5f, 0.3f).AddComponent<Platform3_Script>();
+		Solid("Platform4", 4, 0.5f, 1.5f, 0.3f).AddComponent<Platform4_Script>();
+		Solid("Cylinder", 0, -2, 1.5f, 0.5f, "Cylinder").AddComponent<Cylinder>();
+
+		var cube = Obj("SpinningCube", 0, 3).AddComponent<SpinningCube>();
+		Button("ToggleRotation", cube.ToggleRotationDirection);
+		Obj("Stars", 0, 0).AddComponent<Star_Controller>();
+		Obj("CoinCount", 0, 0).AddComponent<CoinN_Script>();
+		Obj("StartingSound", 0, 0).AddComponent<AudioSource>();
+		Engine.Find("StartingSound").AddComponent<Starting_Sound>();
+	}
+}

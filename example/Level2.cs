@@ -1,0 +1,4 @@
+public static class Level2
+{
+	public static void Build() { }
+}

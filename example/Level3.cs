@@ -1,0 +1,4 @@
+public static class Level3
+{
+	public static void Build() { }
+}
