@@ -37,9 +37,9 @@ public static class Level1
 		var ball4 = Obj("Ball4", -4.5f, -1, "Ball").Circle(0.5f);
 		ball4.AddComponent<Ball2_Controller_Script>().Ball = ball4;
 
-		Solid("Platform1", -5, 0, 1.5f, 0.3f).AddComponent<Platform1_Script>();
-		Solid("Platform3", -1, 0.5f, 1.5f, 0.3f).AddComponent<Platform3_Script>();
-		Solid("Platform4", 4, 0.5f, 1.5f, 0.3f).AddComponent<Platform4_Script>();
+		Solid("Platform1", -5, 1, 1.5f, 0.3f).AddComponent<Platform1_Script>();
+		Solid("Platform3", -1, 1.5f, 1.5f, 0.3f).AddComponent<Platform3_Script>();
+		Solid("Platform4", 4, 1, 1.5f, 0.3f).AddComponent<Platform4_Script>();
 		Solid("Cylinder", 0, -2, 1.5f, 0.5f, "Cylinder").AddComponent<Cylinder>();
 
 		var cube = Obj("SpinningCube", 0, 3).AddComponent<SpinningCube>();
