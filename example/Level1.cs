@@ -17,25 +17,17 @@ public static class Level1
 		dim.countText2 = Text("countText2", parent: Engine.Find("NewHighScorePanel"));
 		Obj("TouchInput", 0, 0).AddComponent<TouchInput_Script>();
 
-		Coin<CoinP_Script>("Coin", 1.5f);
-		Coin<CoinP2_Script>("CoinP2", 2.5f);
-		Coin<CoinP3_Script>("CoinP3", 3.5f);
-		Coin<CoinP4_Script>("CoinP4", 4.5f);
-		Coin<CoinP5_Script>("CoinP5", 5.5f);
-		Coin<CoinP6_Script>("CoinP6", 6.5f);
-		Coin<CoinN1_Script>("CoinN1", -1.5f);
-		Coin<CoinN2_Script>("CoinN2", -2.5f);
-		Coin<CoinN3_Script>("CoinN3", -3.5f);
+		Coins();
 		Timed<Star>("Star", "ShowOnTime", -5);
 		Timed<Power_Script>("Power", "Power", -6.5f);
 		Coin<PowerLimit>("PowerLimit", 0, 4.5f);
 
-		Obj("Ball1", 4, -1, "Ball").Circle(0.5f).AddComponent<BallMoving_Script>();
-		Obj("Ball2", 5.5f, -1, "Ball").Circle(0.5f).AddComponent<Ball2Moving_Script>();
-		var ball3 = Obj("Ball3", 7, -1, "Ball").Circle(0.5f);
-		ball3.AddComponent<Ball_Controller_Script>().Ball = ball3;
-		var ball4 = Obj("Ball4", -4.5f, -1, "Ball").Circle(0.5f);
-		ball4.AddComponent<Ball2_Controller_Script>().Ball = ball4;
+		Ball<BallMoving_Script>("Ball1", 4);
+		Ball<Ball2Moving_Script>("Ball2", 5.5f);
+		var ball3 = Ball<Ball_Controller_Script>("Ball3", 7);
+		ball3.GetComponent<Ball_Controller_Script>().Ball = ball3;
+		var ball4 = Ball<Ball2_Controller_Script>("Ball4", -4.5f);
+		ball4.GetComponent<Ball2_Controller_Script>().Ball = ball4;
 
 		Solid("Platform1", -5, 1, 1.5f, 0.3f).AddComponent<Platform1_Script>();
 		Solid("Platform3", -1, 1.5f, 1.5f, 0.3f).AddComponent<Platform3_Script>();

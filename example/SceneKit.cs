@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -86,6 +87,42 @@ public static class SceneKit
 		spawner.spawnObject = Item(item, tag, x, y);
 		spawner.spawnPoints = new[] { Point(item + "Spawn", x, y) };
 		return spawner;
+	}
+
+	/// <summary>The coins of every scene: good ones right of the start, bad ones left of it.</summary>
+	public static void Coins()
+	{
+		Coin<CoinP_Script>("Coin", 1.5f);
+		Coin<CoinP2_Script>("CoinP2", 2.5f);
+		Coin<CoinP3_Script>("CoinP3", 3.5f);
+		Coin<CoinP4_Script>("CoinP4", 4.5f);
+		Coin<CoinP5_Script>("CoinP5", 5.5f);
+		Coin<CoinP6_Script>("CoinP6", 6.5f);
+		Coin<CoinN1_Script>("CoinN1", -1.5f);
+		Coin<CoinN2_Script>("CoinN2", -2.5f);
+		Coin<CoinN3_Script>("CoinN3", -3.5f);
+	}
+
+	/// <summary>A ball in play, tagged Ball.</summary>
+	public static GameObject Ball<T>(string name, float x, float y = -1) where T : Component, new()
+	{
+		var ball = Obj(name, x, y, "Ball").Circle(0.5f);
+		ball.AddComponent<T>();
+		return ball;
+	}
+
+	/// <summary>A falling-enemy controller with its spawn points up high and its Ball prefab, and
+	/// one such enemy in the scene.</summary>
+	public static void Enemy<TController, TEnemy>(string name, bool circle, float x, params float[] spawnX)
+		where TController : Component, new() where TEnemy : Component, new()
+	{
+		dynamic controller = Obj(typeof(TController).Name, x, 6).AddComponent<TController>();
+		var prefab = Prefab(name, "Ball");
+		controller.Ball = circle ? prefab.Circle(0.5f) : prefab.Box(1, 1);
+		prefab.AddComponent<TEnemy>();
+		controller.spawnPoints = spawnX.Select(sx => Point(name + "Spawn", sx, 5)).ToArray();
+		var enemy = Obj(name, x, 2, "Ball");
+		(circle ? enemy.Circle(0.5f) : enemy.Box(1, 1)).AddComponent<TEnemy>();
 	}
 
 	/// <summary>The player's body: tag Player, a Rigidbody2D, a circle and a box of one size, an Animator
