@@ -18,6 +18,7 @@ public static class Program
 	{
 		Scenes.Register();
 		Engine.Load(args.Length > 0 ? args[0] : "Level1");
+		Engine.Frame();
 		string line;
 		while (!Engine.Quit && (line = Console.ReadLine()) != null)
 			Command(line);
