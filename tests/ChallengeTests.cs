@@ -61,7 +61,7 @@ public class ChallengeTests : Play
 		Assert.Equal(Dim.Sum, PlayerPrefs.GetInt("highscore1"));
 		Assert.Equal("Best:" + Dim.Sum, Text("countText1"));
 		Assert.True(Find("UI_Controller").GetComponent<Animator>().GetBool("Complete"));
-		Run(2.9f);
+		Run(3 - Find("UI_Controller").GetComponent<UI_Controller>().count - 0.06f);
 		Assert.Equal(1f, Time.timeScale);
 		Run(0.2f);
 		Assert.Equal(0f, Time.timeScale);
