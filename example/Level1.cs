@@ -9,7 +9,7 @@ public static class Level1
 	{
 		Stage();
 		var player = Player(0);
-		var ui = UI(player);
+		UI(player);
 		var dim = player.AddComponent<Dim_ControllerScript>();
 		Arm(dim, player);
 		dim.countText = Text("countText");
@@ -38,7 +38,8 @@ public static class Level1
 		Button("ToggleRotation", cube.ToggleRotationDirection);
 		Obj("Stars", 0, 0).AddComponent<Star_Controller>();
 		Obj("CoinCount", 0, 0).AddComponent<CoinN_Script>();
-		Obj("StartingSound", 0, 0).AddComponent<AudioSource>();
-		Engine.Find("StartingSound").AddComponent<Starting_Sound>();
+		var sound = Obj("StartingSound", 0, 0);
+		sound.AddComponent<AudioSource>();
+		sound.AddComponent<Starting_Sound>();
 	}
 }

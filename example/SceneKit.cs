@@ -81,12 +81,11 @@ public static class SceneKit
 	}
 
 	/// <summary>A timed spawner (Star, Power_Script and their like): its item in the scene, and its prefab.</summary>
-	public static T Timed<T>(string item, string tag, float x, float y = Floor) where T : Component, new()
+	public static void Timed<T>(string item, string tag, float x, float y = Floor) where T : Component, new()
 	{
 		dynamic spawner = Obj(typeof(T).Name, x, 5).AddComponent<T>();
 		spawner.spawnObject = Item(item, tag, x, y);
 		spawner.spawnPoints = new[] { Point(item + "Spawn", x, y) };
-		return spawner;
 	}
 
 	/// <summary>The coins of every scene: good ones right of the start, bad ones left of it.</summary>
@@ -147,12 +146,12 @@ public static class SceneKit
 	}
 
 	/// <summary>The player's shared fields: ground, bullets and score popups.</summary>
-	public static void Arm(dynamic dim, GameObject player, string bullet = "Bullet2")
+	public static void Arm(dynamic dim, GameObject player)
 	{
 		dim.groundCheck = Engine.Find("GroundCheck").transform;
 		dim.whatIsGround = 1 << GroundLayer;
-		dim.bullettoright = bullet == "Bullet" ? Bullet<Bullet>("bullettoright", 10) : Bullet<Bullet2>("bullettoright", 10);
-		dim.bullettoleft = bullet == "Bullet" ? Bullet<Bullet>("bullettoleft", -10) : Bullet<Bullet2>("bullettoleft", -10);
+		dim.bullettoright = Bullet<Bullet2>("bullettoright", 10);
+		dim.bullettoleft = Bullet<Bullet2>("bullettoleft", -10);
 		dim.Score10 = Prefab("Score10");
 		dim.Score5 = Prefab("Score5");
 		dim.Score50 = Prefab("Score50");
@@ -163,8 +162,9 @@ public static class SceneKit
 	{
 		Solid("Ground", 0, -4, 17, 1);
 		Obj("Wall", -8.5f, -1, "Wall").Box(0.5f, 6, true);
-		Obj("Audio", 0, 0).AddComponent<AudioSource>();
-		Engine.Find("Audio").AddComponent<Audio_Script>();
+		var audio = Obj("Audio", 0, 0);
+		audio.AddComponent<AudioSource>();
+		audio.AddComponent<Audio_Script>();
 	}
 
 	/// <summary>UIManager and what its Start looks up: the panels with their buttons, the Pause button, the

@@ -2,7 +2,6 @@
 // the application, the animator and sprites. Sounds are written out as "sound: NAME".
 using System;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine
 {
