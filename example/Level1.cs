@@ -7,15 +7,10 @@ public static class Level1
 {
 	public static void Build()
 	{
-		Stage();
-		var player = Player(0);
-		UI(player);
-		var dim = player.AddComponent<Dim_ControllerScript>();
-		Arm(dim, player);
+		var dim = Hero<Dim_ControllerScript, TouchInput_Script>();
 		dim.countText = Text("countText");
 		dim.countText1 = Text("countText1");
 		dim.countText2 = Text("countText2", parent: Engine.Find("NewHighScorePanel"));
-		Obj("TouchInput", 0, 0).AddComponent<TouchInput_Script>();
 
 		Coins();
 		Timed<Star>("Star", "ShowOnTime", -5);

@@ -6,15 +6,10 @@ public static class Level2
 {
 	public static void Build()
 	{
-		Stage();
-		var player = Player(0);
-		UI(player);
-		var dim = player.AddComponent<L2Dim_ControllerScript>();
-		Arm(dim, player);
+		var dim = Hero<L2Dim_ControllerScript, L2TouchInput_Script>();
 		dim.countText = Text("countText");
 		dim.countText2 = Text("countText2");
 		dim.countText3 = Text("countText3", parent: Engine.Find("NewHighScorePanel"));
-		Obj("TouchInput", 0, 0).AddComponent<L2TouchInput_Script>();
 
 		Coins();
 		Timed<L2Star>("Star", "ShowOnTime", -4);

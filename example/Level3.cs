@@ -7,15 +7,10 @@ public static class Level3
 {
 	public static void Build()
 	{
-		Stage();
-		var player = Player(0);
-		UI(player);
-		var dim = player.AddComponent<L3Dim_ControllerScript>();
-		Arm(dim, player);
+		var dim = Hero<L3Dim_ControllerScript, L3TouchInput_Script>();
 		dim.countText = Text("countText");
 		dim.countText2 = Text("countText2");
 		dim.countText3 = Text("countText3", parent: Engine.Find("NewHighScorePanel"));
-		Obj("TouchInput", 0, 0).AddComponent<L3TouchInput_Script>();
 
 		Coins();
 		Coin<CoinN4_Script>("CoinN4", -4.5f);

@@ -157,6 +157,19 @@ public static class SceneKit
 		dim.Score50 = Prefab("Score50");
 	}
 
+	/// <summary>A level's stage, its player with the controller TDim and its screens, and the touch
+	/// controls (TTouch) on the object TouchInput.</summary>
+	public static TDim Hero<TDim, TTouch>() where TDim : Component, new() where TTouch : Component, new()
+	{
+		Stage();
+		var player = Player(0);
+		UI(player);
+		var dim = player.AddComponent<TDim>();
+		Arm(dim, player);
+		Obj("TouchInput", 0, 0).AddComponent<TTouch>();
+		return dim;
+	}
+
 	/// <summary>The ground, the Wall trigger at its left end (its right end is open), and the sound objects.</summary>
 	public static void Stage()
 	{
