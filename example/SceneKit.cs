@@ -191,9 +191,7 @@ public static class SceneKit
 		var ui = Obj("UIManager", 0, 0).AddComponent<UIManager>();
 		ui.Dim = player;
 		Button("Pause", ui.OnPause, tag: "Pause");
-		Button("PauseControl", ui.pauseControl);
 		Button("Howtoplay", ui.howtoplay);
-		Button("ExtraLife", ui.OnExtraLives);
 		Text("FakeCoinsMessage", "FakeCoinsMessage").text = "Too many bad coins!";
 		Obj("AdMessage", 0, 0, "AdMessage").AddComponent<SpriteRenderer>();
 		var pause = Obj("PausePanel", 0, 0, "ShowOnPause");
@@ -201,7 +199,7 @@ public static class SceneKit
 		Menu(ui, pause);
 		Menu(ui, Obj("FinishPanel", 0, 0, "ShowOnFinish"));
 		Button("NewHighScore", ui.NewHighScore, Obj("NewHighScorePanel", 0, 0, "NewHighScore"));
-		Obj("ExtraLivesPanel", 0, 0, "ShowOnExtraLives");
+		Button("ExtraLife", ui.OnExtraLives, Obj("ExtraLivesPanel", 0, 0, "ShowOnExtraLives"));
 		Button("Close", ui.close, Obj("HowtoplayPanel", 0, 0, "Howtoplay"));
 		return ui;
 	}

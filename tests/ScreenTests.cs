@@ -5,9 +5,10 @@ using Xunit;
 public class ScreenTests : Play
 {
 	[Fact]
-	public void PPausesAndThePauseButtonShowsAnAdAndTogglesAndPauseControlTogglesWithoutIt()
+	public void PPausesAndThePauseButtonShowsAnAdAndTogglesAndResumeGoesOn()
 	{
 		Load("Level1");
+		Assert.False(Engine.Click("PauseControl"));
 		Press(KeyCode.P);
 		Assert.True(Shown("PausePanel"));
 		Assert.Equal(0f, Time.timeScale);
@@ -20,14 +21,6 @@ public class ScreenTests : Play
 		Assert.Equal(0f, Time.timeScale);
 		Assert.True(Shown("PausePanel"));
 		Click("Pause");
-		Assert.Equal(1f, Time.timeScale);
-
-		Engine.Output.Clear();
-		Click("PauseControl");
-		Assert.Equal(0f, Time.timeScale);
-		Assert.True(Shown("PausePanel"));
-		Assert.False(Said("ad shown: video"));
-		Click("PauseControl");
 		Assert.Equal(1f, Time.timeScale);
 	}
 
@@ -70,6 +63,7 @@ public class ScreenTests : Play
 	public void AWatchedRewardedVideoOffersAnExtraLifeThatPutsThePlayerBackOnce()
 	{
 		Load("Level1");
+		Assert.False(Engine.Click("ExtraLife"));
 		Hold(KeyCode.RightArrow, 1);
 		Run(1);
 		Click("RewardedVideo");
@@ -83,7 +77,7 @@ public class ScreenTests : Play
 		Assert.True(Said("sound: Spawn"));
 		Assert.False(Shown("ExtraLivesPanel"));
 		Hold(KeyCode.LeftArrow, 0.06f);
-		Click("ExtraLife");
+		Assert.False(Engine.Click("ExtraLife"));
 		Assert.Equal(-0.6f, At("Player").x, 2);
 	}
 
