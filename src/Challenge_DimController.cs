@@ -260,7 +260,7 @@ public class Challenge_DimController : MonoBehaviour {
     void Update()
     {
 
-        if (grounded && Input.GetKey(KeyCode.UpArrow)) {
+        if (grounded && Input.GetKeyDown(KeyCode.UpArrow)) {
             anim.SetBool("Ground", false);
             GetComponent<Rigidbody2D>().AddForce(new Vector2(0, Mathf.Cos(45)) * jForce);
         } else if (Input.GetKeyDown(KeyCode.F) && Time.time > nextfire) {

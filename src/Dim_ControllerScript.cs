@@ -117,9 +117,9 @@ public class Dim_ControllerScript : MonoBehaviour {
 	}
 	void Update()
 	{
-		// GetKey is true on every frame the key is held, so force is added each grounded frame.
-		// Mathf.Cos takes radians: Cos(45) ≈ 0.525, so about 368 per frame with jForce 700.
-		if (grounded && Input.GetKey (KeyCode.UpArrow)) 
+		// GetKeyDown is true on the one frame the key goes down, so force is added once a press.
+		// Mathf.Cos takes radians: Cos(45) ≈ 0.525, so about 368 a press with jForce 700.
+		if (grounded && Input.GetKeyDown (KeyCode.UpArrow)) 
 		{
 			anim.SetBool ("Ground", false);
 			GetComponent<Rigidbody2D> ().AddForce (new Vector2 (0, Mathf.Cos (45)) * jForce);

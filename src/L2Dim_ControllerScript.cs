@@ -117,10 +117,9 @@ public class L2Dim_ControllerScript : MonoBehaviour {
     void Update()
     {
 
-        // Mathf.Cos takes radians: Cos(45) is about 0.525, giving about 367 upward force each
-        // frame the key is held. grounded only updates in FixedUpdate, so several frames can add
-        // force.
-        if (grounded && Input.GetKey(KeyCode.UpArrow)) //Input.GetKey is TRUE whenever the key is held down, whereas Input.GetKeyDown is true once whenever the key is pressed.
+        // Mathf.Cos takes radians: Cos(45) is about 0.525, giving about 367 upward force once
+        // a press.
+        if (grounded && Input.GetKeyDown(KeyCode.UpArrow)) //Input.GetKey is TRUE whenever the key is held down, whereas Input.GetKeyDown is true once whenever the key is pressed.
         {
             anim.SetBool("Ground", false);
 

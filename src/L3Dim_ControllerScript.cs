@@ -127,12 +127,12 @@ public class L3Dim_ControllerScript : MonoBehaviour
 
     void Update()
     {
-      // The branches are exclusive. On a frame where the player is grounded and holds Up, the
+      // The branches are exclusive. On a frame where the player is grounded and presses Up, the
       // best-score checks and firing are skipped.
-      if (grounded && Input.GetKey (KeyCode.UpArrow)) { // jump when player is grounded
+      if (grounded && Input.GetKeyDown (KeyCode.UpArrow)) { // jump when player is grounded
           anim.SetBool ("Ground", false);
           // Mathf.Cos takes radians: Cos(45) is about 0.525, so the push is about 368 with jForce
-          // 700. It is applied on every frame Up is held while grounded.
+          // 700. It is applied once a press of Up while grounded.
           GetComponent<Rigidbody2D> ().AddForce (new Vector2 (0, Mathf.Cos (45)) * jForce);
       }else if(gameObject.transform.position.y <= -5.8 && Sum > highscore)// when the player is outside range. Useful to update highscore before ball instantiate with wrong time. 
       {

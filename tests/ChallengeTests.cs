@@ -29,6 +29,7 @@ public class ChallengeTests : Play
 		Assert.False(Shown("Challenge1Panel") || Shown("ObjectSymbol"));
 		Run(0.5f);
 		Assert.Equal("Time:119", Text("timecount"));
+		Assert.Equal(Rise(false), Rise(true), 2);
 		Engine.Output.Clear();
 		Click("Chg1");
 		Assert.Equal(new[] { "sound: Button" }, Engine.Output);

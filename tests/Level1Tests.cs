@@ -22,6 +22,7 @@ public class Level1Tests : Play
 		Assert.True(Find("Player").GetComponent<Rigidbody2D>().velocity.y < rising);
 		Run(2);
 		Assert.Equal(-3f, At("Player").y, 2);
+		Assert.Equal(Rise(false), Rise(true), 2);
 
 		float x = At("Player").x, facing = Find("Player").transform.localScale.x;
 		Find("TouchInput").SendMessage("MoveMeLeft");

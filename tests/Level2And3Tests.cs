@@ -168,6 +168,7 @@ public class Level2And3Tests : Play
 	public void TouchControlsMoveTurnAndJumpAndTheLowerCaseOnesKeepTheFacing(string level)
 	{
 		Load(level);
+		Assert.Equal(Rise(false), Rise(true), 2);
 		var controls = Find("TouchInput");
 		var player = Find("Player").transform;
 		controls.SendMessage("MoveMeRight");

@@ -33,6 +33,19 @@ public abstract class Play
 		Input.SetKey(key, false);
 	}
 	protected static void Press(KeyCode key) => Program.Command("press " + key);
+	/// <summary>The player's rising speed 0.2 s after UpArrow goes down, pressed for one frame or
+	/// held all along; then 2 s to land.</summary>
+	protected static float Rise(bool held)
+	{
+		Input.SetKey(KeyCode.UpArrow, true);
+		Engine.Frame();
+		Input.SetKey(KeyCode.UpArrow, held);
+		Run(0.2f);
+		Input.SetKey(KeyCode.UpArrow, false);
+		float rise = GameObject.FindGameObjectWithTag("Player").GetComponent<Rigidbody2D>().velocity.y;
+		Run(2);
+		return rise;
+	}
 	protected static void Click(string name) => Assert.True(Engine.Click(name), name);
 	protected static GameObject Find(string name) => Engine.Scene.FirstOrDefault(g => g.name == name);
 	protected static bool Shown(string name) => Find(name)?.activeInHierarchy == true;
