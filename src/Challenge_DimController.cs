@@ -268,7 +268,7 @@ public class Challenge_DimController : MonoBehaviour {
             // game time and none while paused.
             nextfire = Time.time + fireRate;
             fire();
-        } else
+        }
 
          if (challenges.Challenge1)
         {
@@ -642,7 +642,7 @@ public class Challenge_DimController : MonoBehaviour {
             GetComponent<Rigidbody2D>().isKinematic = false;
             transform.parent = null;
         }
-        else if (grounded && Input.GetKeyDown (KeyCode.UpArrow))
+        else if (grounded && Input.GetKey (KeyCode.UpArrow))
         {
 
             GetComponent<Rigidbody2D>().isKinematic = false;

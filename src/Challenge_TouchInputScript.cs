@@ -26,6 +26,8 @@ public class Challenge_TouchInputScript : MonoBehaviour
 
     void FixedUpdate()
     {
+        if (player == null)
+            return;
         // Runs every physics step, so a jump's "ground" false lasts at most until the next step.
         Challenge_DimController.Instance.GetComponent<Animator>().SetBool("ground", true);
 
@@ -150,7 +152,7 @@ public class Challenge_TouchInputScript : MonoBehaviour
     public void moveleft()
     {
         moveLeft = true;
-        if (moveLeft && facingRight)
+        if (player != null && moveLeft && facingRight)
         {
             player.Flip();
             facingRight = false;
@@ -160,7 +162,7 @@ public class Challenge_TouchInputScript : MonoBehaviour
     public void moveright()
     {
         moveRight = true;
-        if (moveRight && !facingRight)
+        if (player != null && moveRight && !facingRight)
         {
             player.Flip();
             facingRight = true;

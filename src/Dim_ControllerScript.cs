@@ -181,7 +181,7 @@ public class Dim_ControllerScript : MonoBehaviour {
 			GetComponent<Rigidbody2D> ().isKinematic = false;
 			transform.parent = null;
 		}
-		else if (grounded && Input.GetKeyDown (KeyCode.UpArrow)) {
+		else if (grounded && Input.GetKey (KeyCode.UpArrow)) {
 			GetComponent<Rigidbody2D> ().isKinematic = false;
 			transform.parent = null;
 		}

@@ -14,12 +14,15 @@ public static L2TouchInput_Script  Instance;
 	{
 
 		  Instance = this;
-		  // Found once here; if no controller exists, the Move and Stop methods below only log.
+		  // Found once here; if no controller exists, the Move and Stop methods below only log,
+		  // and moveleft and moveright only set their flag.
 		  player=(L2Dim_ControllerScript)FindObjectOfType(typeof (L2Dim_ControllerScript));
 
 	}
 
 void FixedUpdate() {
+		if (player == null)
+			return;
 
         // Ground is reset every physics step, so the false set by TakeMeUp lasts until the next
         // step at most.
@@ -130,7 +133,7 @@ void FixedUpdate() {
 	/////////////
 public void moveleft(){
 		moveLeft = true;
-			if (moveLeft && facingRight) {
+			if (player != null && moveLeft && facingRight) {
 				player.Flip ();
 				facingRight = false;
 			}
@@ -140,7 +143,7 @@ public void moveleft(){
 
 public void moveright(){
 		moveRight = true;
-			if (moveRight && !facingRight) {
+			if (player != null && moveRight && !facingRight) {
 				player.Flip ();
 				facingRight = true;
 			}

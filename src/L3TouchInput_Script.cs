@@ -21,6 +21,8 @@ public class L3TouchInput_Script : MonoBehaviour
 	
 	void FixedUpdate()
 	{
+		if (player == null)
+			return;
 		
 		L3Dim_ControllerScript.Instance.GetComponent <Animator>().SetBool ("ground", true);
 		// With both buttons held neither force applies.
@@ -164,7 +166,7 @@ public class L3TouchInput_Script : MonoBehaviour
 		
 		moveLeft = true;
 		// Only these variants keep facingRight in step with the flip.
-		if( moveLeft && facingRight)
+		if( player != null && moveLeft && facingRight)
 		{
 			
 			player.Flip();
@@ -176,7 +178,7 @@ public class L3TouchInput_Script : MonoBehaviour
 	public void moveright() {
 		
 		moveRight = true;
-		if( moveRight && !facingRight)
+		if( player != null && moveRight && !facingRight)
 		{
 			
 			player.Flip();

@@ -21,6 +21,8 @@ public class TouchInput_Script : MonoBehaviour
 	
 	void FixedUpdate()
 	{
+		if (player == null)
+			return;
 	
 		// Reset every step; TakeMeUp clears it only until the next FixedUpdate.
 		Dim_ControllerScript.Instance.GetComponent <Animator>().SetBool ("ground", true);
@@ -167,7 +169,7 @@ public class TouchInput_Script : MonoBehaviour
 		moveLeft = true;
 		// These variants track facing with facingRight only and update it here, separately from
 		// MoveMeLeft and MoveMeRight.
-		if( moveLeft && facingRight)
+		if( player != null && moveLeft && facingRight)
 		{
 			
 			player.Flip();
@@ -179,7 +181,7 @@ public class TouchInput_Script : MonoBehaviour
 	public void moveright() {
 
 		moveRight = true;
-		if( moveRight && !facingRight)
+		if( player != null && moveRight && !facingRight)
 		{
 			
 			player.Flip();

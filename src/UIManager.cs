@@ -73,7 +73,7 @@ public class UIManager : MonoBehaviour {
 								Time.timeScale = 1f;
 								hidePaused ();
 						}
-				} else if (Dim.transform.position.y <= -5.8f && GameObject.FindGameObjectWithTag ("Player").GetComponent < CircleCollider2D>().enabled) {
+				} else if (Dim != null && Dim.transform.position.y <= -5.8f && GameObject.FindGameObjectWithTag ("Player").GetComponent < CircleCollider2D>().enabled) {
 						// Setting timeScale to 0 freezes the game, but this runs from FixedUpdate,
 						// so the check runs no more until time resumes.
 						Time.timeScale = 0f;
