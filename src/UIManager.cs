@@ -58,10 +58,11 @@ public class UIManager : MonoBehaviour {
 
 		}
 	
-	void FixedUpdate () 
+	// Runs every frame, also while time is frozen, so the pause key can resume the game.
+	void Update () 
 	{
 
-				if (Input.GetKey (KeyCode.P)) {
+				if (Input.GetKeyDown (KeyCode.P) && GameObject.FindGameObjectWithTag ("Pause").GetComponent < UnityEngine.UI.Button >().enabled) {
 			Audio_Script.playsound("Button");
 						// Exact comparison works only because timeScale is set to exactly 0 or 1;
 						// any other value makes these toggles do nothing.
@@ -73,13 +74,13 @@ public class UIManager : MonoBehaviour {
 								Time.timeScale = 1f;
 								hidePaused ();
 						}
-				} else if (Dim != null && Dim.transform.position.y <= -5.8f && GameObject.FindGameObjectWithTag ("Player").GetComponent < CircleCollider2D>().enabled) {
-						// Setting timeScale to 0 freezes the game, but this runs from FixedUpdate,
-						// so the check runs no more until time resumes.
+				} else if (Time.timeScale > 0f && Dim != null && Dim.transform.position.y <= -5.8f && GameObject.FindGameObjectWithTag ("Player").GetComponent < CircleCollider2D>().enabled) {
+						// Setting timeScale to 0 freezes the game, so the check runs no more until
+						// time resumes.
 						Time.timeScale = 0f;
 					Audio_Script.playsound("Gameover");
 						showFinished ();
-					// Disabled so the pause toggle cannot unfreeze the game-over screen.
+					// Disabled so neither the pause button nor the key can unfreeze the game-over screen.
 					GameObject.FindGameObjectWithTag ("Pause").GetComponent < UnityEngine.UI.Button >().enabled = false;
 					
 					if (ChartboostSDK.Chartboost.hasInterstitial (ChartboostSDK.CBLocation.Default)) {
