@@ -308,7 +308,7 @@ public class Challenge_DimController : MonoBehaviour {
 
                 }
             }
-            else if (Count >= 12 * 2)
+            else if (Count >= 24)
             {
                 Time.timeScale = 0;
                 UIManager.Instance.showFinished();
@@ -522,7 +522,7 @@ public class Challenge_DimController : MonoBehaviour {
 
                 }
             }
-            else if (Count >= 4 * 3)
+            else if (Count >= 12)
             {
                 Time.timeScale = 0;
                 UIManager.Instance.showFinished();
@@ -864,8 +864,8 @@ public class Challenge_DimController : MonoBehaviour {
                 Destroy(other.gameObject);
 
 
-                GameObject score10 = Instantiate(Score50, other.gameObject.transform.position, Quaternion.identity);
-                Destroy(score10, 0.5f);
+                GameObject score50 = Instantiate(Score50, other.gameObject.transform.position, Quaternion.identity);
+                Destroy(score50, 0.5f);
             }
             else
             {
@@ -894,7 +894,7 @@ public class Challenge_DimController : MonoBehaviour {
                 CoinN1_Script.Instance.CoinSpawn();
                 // This check happens only after the 2 second wait. The 27 limit applies in every
                 // challenge, on top of the lower per-challenge limits checked in Update.
-                if (Count >= 9 * 3)
+                if (Count >= 27)
                 {
                     Time.timeScale = 0;
                     Audio_Script.playsound("Gameover");
@@ -926,7 +926,7 @@ public class Challenge_DimController : MonoBehaviour {
                 yield return new WaitForSeconds(sec);
 
                 CoinN2_Script.Instance.CoinSpawn();
-                if (Count >= 9 * 3)
+                if (Count >= 27)
                 {
                     Time.timeScale = 0;
                     Audio_Script.playsound("Gameover");
@@ -959,7 +959,7 @@ public class Challenge_DimController : MonoBehaviour {
 
 
                 CoinN3_Script.Instance.CoinSpawn();
-                if (Count >= 9 * 3)
+                if (Count >= 27)
                 {
                     Time.timeScale = 0;
                     Audio_Script.playsound("Gameover");
