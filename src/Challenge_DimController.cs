@@ -1162,13 +1162,13 @@ public class Challenge_DimController : MonoBehaviour {
         {
             bulletpos += new Vector2(0.5f, -0.1f);
 
-            GameObject bullet = Instantiate(bullettoright, bulletpos, Quaternion.identity) as GameObject;
+            GameObject bullet = Instantiate(bullettoright, bulletpos, Quaternion.identity);
             Destroy(bullet, 2);
         }
         else
         {
             bulletpos += new Vector2(-0.5f, -0.1f);
-            GameObject bullet = Instantiate(bullettoleft, bulletpos, Quaternion.identity) as GameObject;
+            GameObject bullet = Instantiate(bullettoleft, bulletpos, Quaternion.identity);
             Destroy(bullet, 2);
 
         }

@@ -221,7 +221,7 @@ public class Dim_ControllerScript : MonoBehaviour {
 				// position can still be read for the popup.
 				other.gameObject.SetActive(false);
 				
-				GameObject score10 = Instantiate(Score10, other.gameObject.transform.position, Quaternion.identity) as GameObject;
+				GameObject score10 = Instantiate(Score10, other.gameObject.transform.position, Quaternion.identity);
 
 				Destroy (score10,0.5f);
 
@@ -251,7 +251,7 @@ public class Dim_ControllerScript : MonoBehaviour {
 				
 				other.gameObject.SetActive(false);
 				
-				GameObject score10 = Instantiate(Score10, other.gameObject.transform.position, Quaternion.identity) as GameObject;
+				GameObject score10 = Instantiate(Score10, other.gameObject.transform.position, Quaternion.identity);
 
 				Destroy (score10,0.5f);
 
@@ -281,7 +281,7 @@ public class Dim_ControllerScript : MonoBehaviour {
 				
 				other.gameObject.SetActive(false);
 				
-				GameObject score10 = Instantiate(Score10, other.gameObject.transform.position, Quaternion.identity) as GameObject;
+				GameObject score10 = Instantiate(Score10, other.gameObject.transform.position, Quaternion.identity);
 
 				Destroy (score10,0.5f);
 
@@ -311,7 +311,7 @@ public class Dim_ControllerScript : MonoBehaviour {
 				
 				other.gameObject.SetActive(false);
 				
-				GameObject score10 = Instantiate(Score10, other.gameObject.transform.position, Quaternion.identity) as GameObject;
+				GameObject score10 = Instantiate(Score10, other.gameObject.transform.position, Quaternion.identity);
 
 				Destroy (score10,0.5f);
 
@@ -341,7 +341,7 @@ public class Dim_ControllerScript : MonoBehaviour {
 				
 				other.gameObject.SetActive(false);
 				
-				GameObject score10 = Instantiate(Score10, other.gameObject.transform.position, Quaternion.identity) as GameObject;
+				GameObject score10 = Instantiate(Score10, other.gameObject.transform.position, Quaternion.identity);
 
 				Destroy (score10,0.5f);
 
@@ -371,7 +371,7 @@ public class Dim_ControllerScript : MonoBehaviour {
 				
 				other.gameObject.SetActive(false);
 				
-				GameObject score10 = Instantiate(Score10, other.gameObject.transform.position, Quaternion.identity) as GameObject;
+				GameObject score10 = Instantiate(Score10, other.gameObject.transform.position, Quaternion.identity);
 
 				Destroy (score10,0.5f);
 
@@ -399,7 +399,7 @@ public class Dim_ControllerScript : MonoBehaviour {
 				
 				Destroy (other.gameObject);
 				
-				GameObject score50 = Instantiate(Score50, other.gameObject.transform.position, Quaternion.identity) as GameObject;
+				GameObject score50 = Instantiate(Score50, other.gameObject.transform.position, Quaternion.identity);
 
 				Destroy (score50,0.5f);
 			}
@@ -424,7 +424,7 @@ public class Dim_ControllerScript : MonoBehaviour {
 				Destroy (other.gameObject);
 				other.gameObject.SetActive (false);
 				
-				GameObject score5 = Instantiate (Score5, other.gameObject.transform.position, Quaternion.identity) as GameObject;
+				GameObject score5 = Instantiate (Score5, other.gameObject.transform.position, Quaternion.identity);
 
 				Destroy (score5,0.5f);
 				
@@ -461,7 +461,7 @@ public class Dim_ControllerScript : MonoBehaviour {
 				Destroy (other.gameObject);
 				other.gameObject.SetActive (false);
 				
-				GameObject score5 = Instantiate (Score5, other.gameObject.transform.position, Quaternion.identity) as GameObject;
+				GameObject score5 = Instantiate (Score5, other.gameObject.transform.position, Quaternion.identity);
 
 				Destroy (score5,0.5f);
 				
@@ -497,7 +497,7 @@ public class Dim_ControllerScript : MonoBehaviour {
 				Destroy (other.gameObject);
 				other.gameObject.SetActive (false);
 				
-				GameObject score5 = Instantiate (Score5, other.gameObject.transform.position, Quaternion.identity) as GameObject;
+				GameObject score5 = Instantiate (Score5, other.gameObject.transform.position, Quaternion.identity);
 
 				Destroy (score5,0.5f);
 				
@@ -677,7 +677,7 @@ public class Dim_ControllerScript : MonoBehaviour {
 		// removed after 2 seconds.
 		bulletpos += new Vector2(0.5f,-0.1f);
 	 	
-	 	GameObject clone = Instantiate(bullettoright, bulletpos, Quaternion.identity) as GameObject;
+	 	GameObject clone = Instantiate(bullettoright, bulletpos, Quaternion.identity);
 	 	
 	 	Destroy(clone, 2.0f);
 	 	}
@@ -687,7 +687,7 @@ public class Dim_ControllerScript : MonoBehaviour {
 	 	
 	 	bulletpos += new Vector2(-0.5f,-0.1f);
 	 	
-	 	GameObject clone = Instantiate(bullettoleft, bulletpos, Quaternion.identity) as GameObject;
+	 	GameObject clone = Instantiate(bullettoleft, bulletpos, Quaternion.identity);
 	 	
 	 	Destroy(clone, 2.0f);
 	 	}

@@ -20,7 +20,7 @@ public class Fire_Script : MonoBehaviour {
         {
             transform.position = GameObject.FindGameObjectWithTag("Fire").transform.position;
 
-            GameObject bullet = (GameObject)Instantiate(Bullet, transform.position, Quaternion.identity);
+            GameObject bullet = Instantiate(Bullet, transform.position, Quaternion.identity);
 
             Destroy(bullet, 1);
         }

@@ -222,7 +222,7 @@ public class L2Dim_ControllerScript : MonoBehaviour {
                 other.gameObject.SetActive(false);
 
 
-                GameObject score10 = (GameObject)Instantiate(Score10, other.gameObject.transform.position, Quaternion.identity);
+                GameObject score10 = Instantiate(Score10, other.gameObject.transform.position, Quaternion.identity);
                 Destroy(score10, 0.5f);
 
                 // WaitForSeconds uses scaled time, so the respawn waits while timeScale is 0.
@@ -251,7 +251,7 @@ public class L2Dim_ControllerScript : MonoBehaviour {
                 Destroy(other.gameObject);
                 other.gameObject.SetActive(false);
 
-                GameObject score10 = (GameObject)Instantiate(Score10, other.gameObject.transform.position, Quaternion.identity);
+                GameObject score10 = Instantiate(Score10, other.gameObject.transform.position, Quaternion.identity);
                 Destroy(score10, 0.5f);
 
                 yield return new WaitForSeconds(sec);
@@ -278,7 +278,7 @@ public class L2Dim_ControllerScript : MonoBehaviour {
                 Destroy(other.gameObject);
                 other.gameObject.SetActive(false);
 
-                GameObject score10 = (GameObject)Instantiate(Score10, other.gameObject.transform.position, Quaternion.identity);
+                GameObject score10 = Instantiate(Score10, other.gameObject.transform.position, Quaternion.identity);
                 Destroy(score10, 0.5f);
 
                 yield return new WaitForSeconds(sec);
@@ -305,7 +305,7 @@ public class L2Dim_ControllerScript : MonoBehaviour {
                 Destroy(other.gameObject);
                 other.gameObject.SetActive(false);
 
-                GameObject score10 = (GameObject)Instantiate(Score10, other.gameObject.transform.position, Quaternion.identity);
+                GameObject score10 = Instantiate(Score10, other.gameObject.transform.position, Quaternion.identity);
                 Destroy(score10, 0.5f);
 
                 yield return new WaitForSeconds(sec);
@@ -332,7 +332,7 @@ public class L2Dim_ControllerScript : MonoBehaviour {
                 Destroy(other.gameObject);
                 other.gameObject.SetActive(false);
 
-                GameObject score10 = (GameObject)Instantiate(Score10, other.gameObject.transform.position, Quaternion.identity);
+                GameObject score10 = Instantiate(Score10, other.gameObject.transform.position, Quaternion.identity);
                 Destroy(score10, 0.5f);
 
                 yield return new WaitForSeconds(sec);
@@ -358,7 +358,7 @@ public class L2Dim_ControllerScript : MonoBehaviour {
                 Destroy(other.gameObject);
                 other.gameObject.SetActive(false);
 
-                GameObject score10 = (GameObject)Instantiate(Score10, other.gameObject.transform.position, Quaternion.identity);
+                GameObject score10 = Instantiate(Score10, other.gameObject.transform.position, Quaternion.identity);
                 Destroy(score10, 0.5f);
 
                 yield return new WaitForSeconds(sec);
@@ -384,7 +384,7 @@ public class L2Dim_ControllerScript : MonoBehaviour {
 
                 Destroy(other.gameObject);
 
-                GameObject score50 = (GameObject)Instantiate(Score50, other.gameObject.transform.position, Quaternion.identity);
+                GameObject score50 = Instantiate(Score50, other.gameObject.transform.position, Quaternion.identity);
                 Destroy(score50, 0.5f);
             }
             else
@@ -409,7 +409,7 @@ public class L2Dim_ControllerScript : MonoBehaviour {
                 Destroy(other.gameObject);
                 other.gameObject.SetActive(false);
 
-                GameObject score5 = (GameObject)Instantiate(Score5, other.gameObject.transform.position, Quaternion.identity);
+                GameObject score5 = Instantiate(Score5, other.gameObject.transform.position, Quaternion.identity);
                 Destroy(score5, 0.5f);
 
                 yield return new WaitForSeconds(sec);
@@ -449,7 +449,7 @@ public class L2Dim_ControllerScript : MonoBehaviour {
                 Destroy(other.gameObject);
                 other.gameObject.SetActive(false);
 
-                GameObject score5 = (GameObject)Instantiate(Score5, other.gameObject.transform.position, Quaternion.identity);
+                GameObject score5 = Instantiate(Score5, other.gameObject.transform.position, Quaternion.identity);
                 Destroy(score5, 0.5f);
 
                 yield return new WaitForSeconds(sec);
@@ -487,7 +487,7 @@ public class L2Dim_ControllerScript : MonoBehaviour {
                 Destroy(other.gameObject);
                 other.gameObject.SetActive(false);
 
-                GameObject score5 = (GameObject)Instantiate(Score5, other.gameObject.transform.position, Quaternion.identity);
+                GameObject score5 = Instantiate(Score5, other.gameObject.transform.position, Quaternion.identity);
                 Destroy(score5, 0.5f);
 
                 yield return new WaitForSeconds(sec);
@@ -650,7 +650,7 @@ public class L2Dim_ControllerScript : MonoBehaviour {
             // Spawns 0.8 ahead and 0.25 below the player on the facing side. The bullet lives 2
             // seconds.
             bulletpos += new Vector2(0.8f, -0.25f);
-            GameObject bullet = (GameObject)Instantiate(bullettoright, bulletpos, Quaternion.identity);
+            GameObject bullet = Instantiate(bullettoright, bulletpos, Quaternion.identity);
 
             Destroy(bullet, 2);
         }
@@ -658,7 +658,7 @@ public class L2Dim_ControllerScript : MonoBehaviour {
         else
         {
             bulletpos += new Vector2(-0.8f, -0.25f);
-            GameObject bullet = (GameObject)Instantiate(bullettoleft, bulletpos, Quaternion.identity);
+            GameObject bullet = Instantiate(bullettoleft, bulletpos, Quaternion.identity);
 
             Destroy(bullet, 2);
         }

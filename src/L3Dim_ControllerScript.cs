@@ -589,13 +589,13 @@ public class L3Dim_ControllerScript : MonoBehaviour
       if(facingRight == true) //to ensure if it moving to right or left so that it will fire like a bullet
       {
         bulletpos += new Vector2(0.8f, -0.25f); //- 0.25f is to raise the y coordinate  so that there will not be firing the gun but from it position bullet is being fired .
-        GameObject bulletClone = (GameObject)Instantiate(bullettoright, bulletpos, Quaternion.identity);//cloning bullet
+        GameObject bulletClone = Instantiate(bullettoright, bulletpos, Quaternion.identity);//cloning bullet
         Destroy(bulletClone, 2.5f);//destroy the bullet clone after 2.5 seconds to optimize
       }
       else
       {
         bulletpos += new Vector2(-0.8f, -0.25f); //- 0.25f is to raise the y coordinate  so that there will not be firing the gun but from it position bullet is being fired .
-        GameObject bulletClone = (GameObject)Instantiate(bullettoleft, bulletpos, Quaternion.identity);//cloning bullet
+        GameObject bulletClone = Instantiate(bullettoleft, bulletpos, Quaternion.identity);//cloning bullet
         Destroy(bulletClone, 2.5f);//destroy the bullet clone after 2.5 seconds to optimize
       }
     }

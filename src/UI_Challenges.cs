@@ -48,7 +48,7 @@ public class UI_Challenges : MonoBehaviour {
     /// </summary>
     void Start() {
         Instance = this;
-        Dim = (Challenge_DimController)(FindObjectOfType(typeof(Challenge_DimController)));
+        Dim = (Challenge_DimController)FindObjectOfType(typeof(Challenge_DimController));
         challenge1Objects = GameObject.FindGameObjectsWithTag("Challenge1");
         challenge2Objects = GameObject.FindGameObjectsWithTag("Challenge2");
         challenge3Objects = GameObject.FindGameObjectsWithTag("Challenge3");
