@@ -66,9 +66,9 @@ public class Challenge_TouchInputScript : MonoBehaviour
     {
         facingRight = !facingRight;
         facingLeft = !facingLeft;
-        Vector2 theScale2 = transform.localScale;
-        theScale2.x *= -1;
-        transform.localScale = theScale2;
+        Vector2 theScale = transform.localScale;
+        theScale.x *= -1;
+        transform.localScale = theScale;
     }
 
     public void MoveMeLeft()

@@ -17,9 +17,9 @@ public class Enemy2_Controller_Script1 : MonoBehaviour {
     /// </summary>
     public void BallSpawn ()
     {
-       int UnitySpawnPoint = Random.Range(0, spawnPoints.Length);
+       int spawnIndex = Random.Range(0, spawnPoints.Length);
        
-       Instantiate(Ball, spawnPoints[UnitySpawnPoint].position, Quaternion.identity);
+       Instantiate(Ball, spawnPoints[spawnIndex].position, Quaternion.identity);
     }
     
 	// Use this for initialization

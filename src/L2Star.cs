@@ -30,10 +30,10 @@ public class L2Star : MonoBehaviour {
 	{
 		// spawnPoints must hold at least one point, since Range(0, 0) returns 0 and that index
 		// would throw.
-		int intEndPoints = Random.Range(0, spawnPoints.Length); // gets the random number of the spawnPoints array wich is the transform components
+		int spawnIndex = Random.Range(0, spawnPoints.Length); // gets the random number of the spawnPoints array wich is the transform components
 		// the random number is exclusive of the max value, so it is always a valid index of the array
 
-		Instantiate(spawnObject, spawnPoints[intEndPoints].position, Quaternion.identity); // The current spawnPoints of the array are added/instantiated
+		Instantiate(spawnObject, spawnPoints[spawnIndex].position, Quaternion.identity); // The current spawnPoints of the array are added/instantiated
 	}
 
 	// Use this for initialization

@@ -7,12 +7,12 @@ using UnityEngine;
 public class L3Platform_Script : MonoBehaviour
 {
     public float Count;
-    private bool dirRight = true;
+    private bool dirUp = true;
     public float speed = 1;
 
     void Update()
     {
-        if (dirRight)
+        if (dirUp)
         {
           transform.Translate(0, speed * Time.deltaTime, 0); //platform moves to the up
         }
@@ -23,12 +23,12 @@ public class L3Platform_Script : MonoBehaviour
 
         if (transform.position.y >= 2.4) //maximum up position
         {
-            dirRight = false;
+            dirUp = false;
         }
 
         if (transform.position.y <= 1) //maximum down position
         {
-            dirRight = true;
+            dirUp = true;
         }
     }
 }

@@ -22,8 +22,8 @@ public class L3Star2 : MonoBehaviour {
 
 	public void SpawnObject() {
 		
-		int Spawning = Random.Range(0, spawnPoints.Length);
-		Instantiate(spawnObject, spawnPoints[Spawning].position, Quaternion.identity);
+		int spawnIndex = Random.Range(0, spawnPoints.Length);
+		Instantiate(spawnObject, spawnPoints[spawnIndex].position, Quaternion.identity);
 	}
 	void Start () {
 		Instance = this;

@@ -23,8 +23,8 @@ public class Power_Script : MonoBehaviour {
 		
 		// Random.Range with ints excludes the upper bound, so every index is valid; an empty
 		// spawnPoints still throws.
-		int Spawning = Random.Range(0, spawnPoints.Length);
-		Instantiate(spawnObject, spawnPoints[Spawning].position, Quaternion.identity);
+		int spawnIndex = Random.Range(0, spawnPoints.Length);
+		Instantiate(spawnObject, spawnPoints[spawnIndex].position, Quaternion.identity);
 	}
 	void Start () {
 		Instance = this;

@@ -24,8 +24,8 @@ public class Star : MonoBehaviour {
 
 	public void SpawnObject() {
 		
-		int Spawning = Random.Range(0, spawnPoints.Length);
-		Instantiate(spawnObject, spawnPoints[Spawning].position, Quaternion.identity);
+		int spawnIndex = Random.Range(0, spawnPoints.Length);
+		Instantiate(spawnObject, spawnPoints[spawnIndex].position, Quaternion.identity);
 	}
 	void Start () {
 		Instance = this;
@@ -61,16 +61,14 @@ public class Star : MonoBehaviour {
 	}
 
 	public void showstar() {
-		// The loop variable hides the field of the same name; the loop still walks the cached
-		// array.
-		foreach (GameObject star in star) {
-			star.SetActive(true);
+		foreach (GameObject starObj in star) {
+			starObj.SetActive(true);
 		}
 	}
 	
 	public void hidestar() {
-		foreach (GameObject star in star) {
-			star.SetActive(false);
+		foreach (GameObject starObj in star) {
+			starObj.SetActive(false);
 		}
 	}
 	
