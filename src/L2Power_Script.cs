@@ -28,7 +28,7 @@ public class L2Power_Script : MonoBehaviour {
         Instance = this;
         // Hides the Power object placed in the scene. It must be active to be found.
         GameObject.FindGameObjectWithTag("Power").SetActive(false);
-        StartCoroutine(Object());
+        StartCoroutine(RespawnCycle());
     }
 
     // Update is called once per frame
@@ -41,7 +41,7 @@ public class L2Power_Script : MonoBehaviour {
     /// Only the flag-clearing pass skips waiting. So each spawned Power is destroyed 5 s after it
     /// appears, and the next one comes 40 s later.
     /// </summary>
-    public IEnumerator Object()
+    public IEnumerator RespawnCycle()
     {
         for(i = 1; i >= 1; i++)
         { 

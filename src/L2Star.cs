@@ -45,7 +45,7 @@ public class L2Star : MonoBehaviour {
 		// deactivates them; items spawned later are not in this array.
 		star = GameObject.FindGameObjectsWithTag("ShowOnTime");
 		hidestar ();
-        StartCoroutine(Object());
+        StartCoroutine(RespawnCycle());
 	}
 
 	void Update ()
@@ -56,7 +56,7 @@ public class L2Star : MonoBehaviour {
 
 	// Removes the shown item after 2 seconds and spawns a new one 13 seconds later, over and over.
 
-	public IEnumerator Object()
+	public IEnumerator RespawnCycle()
 	{
 		i = 1;
 		// i starts at 1 and only grows, so this loop runs for as long as the coroutine lives.

@@ -29,7 +29,7 @@ public class L3Power_Script : MonoBehaviour
         Instance = this;
         // The Power object must be active at load, or the lookup returns null and this throws.
         GameObject.FindGameObjectWithTag("Power").SetActive(false); //power desactivated until game starts
-        StartCoroutine(Object());
+        StartCoroutine(RespawnCycle());
 
     }
 
@@ -43,7 +43,7 @@ public class L3Power_Script : MonoBehaviour
     /// pickup, waits 40 s, then spawns a new one. A pass with it set yields nothing, so one cycle
     /// takes 45 s.
     /// </summary>
-    public IEnumerator Object ()
+    public IEnumerator RespawnCycle ()
     {
         i = 1;
 

@@ -33,7 +33,7 @@ public class L3Star1 : MonoBehaviour
         // The ShowOnTime object must be active at load, or the lookup returns null and this
         // throws.
         GameObject.FindGameObjectWithTag("ShowOnTime").SetActive(false);//the star is not available until game starts
-        StartCoroutine(Object());
+        StartCoroutine(RespawnCycle());
     }
 
     void Update()
@@ -46,7 +46,7 @@ public class L3Star1 : MonoBehaviour
     /// star, waits 18 s, then spawns one. A pass with it set yields nothing, so one cycle takes 20
     /// s.
     /// </summary>
-    public IEnumerator Object ()
+    public IEnumerator RespawnCycle ()
     {
         i = 1;
 

@@ -32,14 +32,14 @@ public class L3Star2 : MonoBehaviour {
 		// tag finds nothing unless another tagged object is active.
 		GameObject.FindGameObjectWithTag ("ShowOnTime").SetActive (false);
 
-		StartCoroutine (Object ());
+		StartCoroutine (RespawnCycle ());
 	}
 
 	void Update () {
 		
 	}
 
-	public IEnumerator Object () {
+	public IEnumerator RespawnCycle () {
 		i =1;
 		// i only grows, so this loop runs for the life of the object.
 		while (i>=1) {

@@ -32,14 +32,14 @@ public class Power_Script : MonoBehaviour {
 		// Throws if no active object tagged Power exists when Start runs.
 		GameObject.FindGameObjectWithTag ("Power").SetActive (false);
 		
-		StartCoroutine (Object ());
+		StartCoroutine (RespawnCycle ());
 	}
 	
 	void Update () {
 		
 	}
 	
-	public IEnumerator Object () {
+	public IEnumerator RespawnCycle () {
 		i =1;
 		while (i>=1) {
 			

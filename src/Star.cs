@@ -35,14 +35,14 @@ public class Star : MonoBehaviour {
 		star = GameObject.FindGameObjectsWithTag ("ShowOnTime");
 		hidestar ();
 
-		StartCoroutine (Object ());
+		StartCoroutine (RespawnCycle ());
 	}
 
 	void Update () {
 		
 	}
 
-	public IEnumerator Object () {
+	public IEnumerator RespawnCycle () {
 		i =1;
 		while (i>=1) {
 
