@@ -83,9 +83,6 @@ public class L2Star : MonoBehaviour {
 		}
 	}
 
-	/*=================================
-	  Level 2_1 Button
-	=================================*/
 	public void showstar(){
 		foreach(GameObject e in star){   //used for loop, this loop is to iterate  through gameobject array and enable it
 			e.SetActive(true);

@@ -3,8 +3,7 @@ using UnityEngine;
 //this script is going to be attached in the cylinder object
 //this object is located at the end of the level
 // the purpose of it is moving this object from left to right via code not animator
-//Snippet27.snippet
-//snippet takes the object and moves it to the desired way
+//it takes the object and moves it to the desired way
 public class L3Cylinder2_Script: MonoBehaviour {
 
 
@@ -36,7 +35,6 @@ public class L3Cylinder2_Script: MonoBehaviour {
 
 	}
 	
-	//Snippet28.snippet
 	//u can use a variety of operators to adjust increment or decrement like i += 1 or i = i + 1, etc.
 	//depends on the developer
 	public float Count;

@@ -3,11 +3,9 @@ using UnityEngine;
 //this script is going to be attached in the cylinder1 object
 //this object is located in the middle of the map
 // the purpose of it is moving this object from left to right via code not animator
-//Snippet26.snippet
-//snippet takes the object and moves it to the desired way
+//it takes the object and moves it to the desired way
 public class L3Cylinder_Script: MonoBehaviour {
 
-	//Snippet28.snippet
 	//u can use a variety of operators to adjust increment or decrement like i += 1 or i = i + 1, etc.
 	//depends on the developer
 	public float Count;

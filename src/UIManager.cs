@@ -226,7 +226,7 @@ public class UIManager : MonoBehaviour {
 		} else if (Time.timeScale == 0f) {
 	
 			Time.timeScale = 1f;
-			hideHowtoplayObjects();;
+			hideHowtoplayObjects();
 			
 		}
 	}
@@ -237,7 +237,7 @@ public class UIManager : MonoBehaviour {
 		Audio_Script.playsound("Button");
 		if (Time.timeScale == 0f) {
 			Time.timeScale = 1f;
-			hideHowtoplayObjects();;
+			hideHowtoplayObjects();
 		}
 	}
 
